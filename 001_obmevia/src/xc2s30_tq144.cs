@@ -1,0 +1,87 @@
+using System.Collections.Specialized;
+
+namespace obmevia
+{
+	public class xc2s30_tq144:JtagDevice,SignalListener
+	{
+	
+		private ViewForm vf;
+		/// <summary>
+		/// Shared opcode table built on first construction; every entry must be 5 bits to match
+		/// INSTRUCTION_LENGTH.
+		/// </summary>
+		private static StringDictionary inst=null;
+		private static StringDictionary CreateInstruction(){
+			StringDictionary temp=new StringDictionary();
+			temp.Add("SAMPLE"   ,"00001");
+			temp.Add("INTEST"   ,"00111");
+			temp.Add("USERCODE" ,"01000");
+			temp.Add("IDCODE"   ,"01001");
+			temp.Add("HIGHZ"    ,"01010");
+			temp.Add("JSTART"   ,"01100");
+			temp.Add("RESERVED" ,"00110");
+			temp.Add("CFG_OUT"  ,"00100");
+			temp.Add("CFG_IN"   ,"00101");
+			temp.Add("USER2"    ,"00011");
+			temp.Add("USER1"    ,"00010");
+			temp.Add("EXTEST"   ,"00000");
+			temp.Add("BYPASS"   ,"11111");		
+			return temp;
+		}		
+		public xc2s30_tq144()
+		{
+			if(inst==null)inst=CreateInstruction();
+		}
+		public string LSINAME{
+			get {return "Spartan2 - XC2S30(TQFP144)";}
+		}
+
+		public double TAP_SCAN_CLOCK{
+			//33.0Mhz
+			get{return 33000000;}
+		}
+
+		public int INSTRUCTION_LENGTH{
+			get{return 5;}
+		}
+
+		public StringDictionary INSTRUCTION_OPCODE{
+			get {return inst;}
+		}
+		/// <summary>
+		/// Only the trailing "01" is compared; X positions are ignored.
+		/// </summary>
+		public string INSTRUCTION_CAPTURE{
+			get {return "XXX01";}
+		}
+		public int BOUNDARY_LENGTH{
+			get{return 446;}
+		}
+		/// <summary>
+		/// Returns null for a name not in the table; lookups are case-insensitive.
+		/// </summary>
+		public string GetInstruction(string instType){
+			return inst[instType];
+		}
+
+		/// <summary>
+		/// Creates the window only once per instance and reuses it afterwards.
+		/// </summary>
+		public void showViewForm(){
+			if(vf==null)vf=new ViewForm(LSINAME);
+				vf.Show();
+		}
+		public void disposeViewForm(){
+			if(vf!=null){
+				vf.Close();
+				vf=null;
+			}
+		}
+		/// <summary>
+		/// Vectors sent while no window exists are ignored.
+		/// </summary>
+		public void SendSignal(string signalvector){
+			if(vf!=null)((SignalListener)vf).SendSignal(signalvector);
+		}
+	}
+}
