@@ -13,7 +13,7 @@ namespace com.lorrorel.dotnet.util.serial
         /// </summary>
         public const int FTDI_MAXDEVICES = 32;
 
-        private static readonly int[] FTHANDLE;
+        private static readonly int[] FTHANDLE = new int[32];
 
         [System.Runtime.InteropServices.DllImport("FTD2XX.dll")]
         public static extern int FT_ListDevices(int[] i, int zero, int type);
