@@ -235,6 +235,8 @@ namespace obmevia
 			foreach (ListViewItem l in pinList.Items)
 			{
 				int n = System.Int32.Parse(((PinItem)l.Tag).bitno);
+				// A BSDL file of a larger chip has cells beyond this chip's register.
+				if (n >= signalvector.Length) continue;
 				string v = signalvector[signalvector.Length - 1 - n].ToString();
 				if (l.SubItems[4].Text != v) l.SubItems[4].Text = v;
 			}
