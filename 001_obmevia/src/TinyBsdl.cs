@@ -30,8 +30,7 @@ namespace obmevia {
 
 		/// <summary>
 		/// Reads quoted "name:pin" pairs until a line without a complete quoted part. A duplicate
-		/// name makes Add throw, and readFile turns that into -1. Each line is split into at most
-		/// 10 pieces, so the last piece can carry extra pairs.
+		/// name makes Add throw, and readFile turns that into -1.
 		/// </summary>
 		private void create_PIN_MAP(StreamReader sr) {
 			pinmap = new StringDictionary();
@@ -44,7 +43,7 @@ namespace obmevia {
 				int ed = s.IndexOf("\"", st + 1);
 				if (ed < 0) return;
 				string pin_string = s.Substring(st + 1, ed - st - 1);
-				string[] ps = pin_string.Split(",".ToCharArray(), 10);
+				string[] ps = pin_string.Split(",".ToCharArray());
 				string pno;
 				string bname;
 				for (int i = 0; i < ps.Length; i++) {
@@ -117,12 +116,11 @@ namespace obmevia {
 
 						if (pinmap.Count == 0) return -1;
 						if ((s = pass_string("BOUNDARY_LENGTH", sr)) == null) return -1;
-						int l = s.IndexOf("is");
+						int l = s.IndexOf(" is ");
 						if (l < 0) return -1;
-						// Takes the text from after "is" up to, but not including, the last
-						// character, usually ";". For example "BOUNDARY_LENGTH is 8;" gives " 8",
-						// which parses to 8.
-						string num = s.Substring(l + 2, s.Length - (l + 2) - 1);
+						// Takes the text from after " is " up to ";". For example
+						// "BOUNDARY_LENGTH of X : entity is 8; -- cells" gives "8".
+						string num = s.Substring(l + 4).Split(';')[0];
 						int bits = System.Int32.Parse(num);
 						if ((s = pass_string("BOUNDARY_REGISTER", sr)) != null) {
 							return create_PIN_ITEM(sr, bits);

@@ -30,12 +30,17 @@ namespace obmevia.Tests
 		[Fact]
 		public void BsdlGivesOneItemEachCell()
 		{
-			TinyBsdl tb = new TinyBsdl();
-			Assert.Equal(0, tb.readFile(Write(Bsdl)));
-			PinItem[] pi = tb.getPinItem();
-			Assert.Equal(3, pi.Length);
-			Assert.Equal(new[] { "1", "4", "IO_B", "output3" }, new[] { pi[1].bitno, pi[1].pinno, pi[1].usertag, pi[1].bittype });
-			Assert.Null(pi[2].pinno);
+			// The second file has more than ten pins on a line, "is" in the entity name and a
+			// comment after the length.
+			foreach (string text in new[] { Bsdl, Bsdl.Replace("IO_A:3", "TCK:5, TMS:6, P7:7, P8:8, P9:9, P10:10, P11:11, IO_A:3").Replace("TINY : entity is 3;", "this_chip : entity is 3; -- cells") })
+			{
+				TinyBsdl tb = new TinyBsdl();
+				Assert.Equal(0, tb.readFile(Write(text)));
+				PinItem[] pi = tb.getPinItem();
+				Assert.Equal(3, pi.Length);
+				Assert.Equal(new[] { "1", "4", "IO_B", "output3" }, new[] { pi[1].bitno, pi[1].pinno, pi[1].usertag, pi[1].bittype });
+				Assert.Null(pi[2].pinno);
+			}
 			Assert.Equal(-1, new TinyBsdl().readFile(Write(Bsdl.Replace("BOUNDARY_LENGTH", "LENGTH"))));
 			Assert.Equal(-1, new TinyBsdl().readFile("/nonexistent.bsd"));
 		}
