@@ -41,11 +41,14 @@ namespace obmevia {
 					if(ps[i]=="") continue;
 					ps[j++]=ps[i];
 				}
-				// Assumes at least five fields. The second field, with its outer characters
-				// stripped, is the name. The fifth field, minus two leading characters and one
-				// trailing character, is the pin. A short line throws, and readFile returns -1.
+				// Only LOC lines name a pin, and they need five fields. The second field, with its
+				// outer characters stripped, is the name. The fifth field, less a trailing ";",
+				// two leading characters and one trailing character, is the pin. A short line
+				// throws, and readFile returns -1.
+				if (ps[2] != "LOC") continue;
 				string pno = ps[1].Substring(1,ps[1].Length-2);
-				string bname=ps[4].Substring(2,ps[4].Length-3);
+				string bname=ps[4].TrimEnd(';');
+				bname=bname.Substring(2,bname.Length-3);
 				pinmap.Add(bname, pno);
 			}
 		}

@@ -49,8 +49,10 @@ namespace obmevia.Tests
 		public void UcfMapsPinToNet()
 		{
 			TinyUcf tu = new TinyUcf();
-			Assert.Equal(0, tu.readFile(Write("# pins\nNET \"clk\" LOC = \"P3\" ;\n")));
+			Assert.Equal(0, tu.readFile(Write("# pins\nNET \"clk\" LOC = \"P3\" ;\nNET \"clk\" IOSTANDARD = LVCMOS33 ;\nNET \"rst\" LOC = \"P4\";\n")));
 			Assert.Equal("clk", tu.getPinmap()["3"]);
+			Assert.Equal("rst", tu.getPinmap()["4"]);
+			Assert.Equal(2, tu.getPinmap().Count);
 			Assert.Equal(-1, new TinyUcf().readFile(Write("# no nets\n")));
 		}
 
