@@ -40,10 +40,10 @@ namespace obmevia {
 				string bname;
 				for (int i = 2; i < ps.Length; i++) {
 					ps[i] = ps[i].Trim();
-					int col = ps[i].IndexOf(chipname);
-					if (col>=0) {
+					int col = ps[i].IndexOf(chipname + "-");
+					if (col==0) {
 						col+=chipname.Length;
-						// Skips chipname plus one separator character to reach the pin name.
+						// Skips chipname and "-" to reach the pin name.
 						// Repeated names make Add throw, and readFile returns -1.
 						bname=ps[i].Substring(col+1);
 						pno = ps[1].Substring(1,ps[1].Length-2);

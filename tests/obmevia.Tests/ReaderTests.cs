@@ -60,7 +60,7 @@ namespace obmevia.Tests
 		public void NetlistMapsPinsOfTheNamedChip()
 		{
 			TinyNetMentor tn = new TinyNetMentor();
-			Assert.Equal(0, tn.readFile(Write("NET 'clk' U1-3 R1-1\nNET 'rst' U2-4\n"), "U1"));
+			Assert.Equal(0, tn.readFile(Write("NET 'clk' U1-3 R1-1 U10-4\nNET 'rst' U2-4\n"), "U1"));
 			Assert.Equal("clk", tn.getPinmap()["3"]);
 			Assert.Single(tn.getPinmap());
 			Assert.Equal(-1, new TinyNetMentor().readFile(Write("NET 'rst' U2-4\n"), "U1"));
