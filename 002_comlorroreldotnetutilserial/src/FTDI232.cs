@@ -132,13 +132,14 @@ namespace com.lorrorel.dotnet.util.serial
         }
 
         /// <summary>
-        /// myHandle is left unchanged, so later calls still reach the closed driver handle.
+        /// Clears myHandle, so later calls act as on a device that is not open.
         /// </summary>
         public override void Close()
 
         {
             if (this.myHandle >= 0)
                 FT_Close(FTHANDLE[this.myHandle]);
+            this.myHandle = (-1);
         }
 
         /// <summary>

@@ -47,6 +47,7 @@ namespace obmevia.Tests
 			Thread.Sleep(200);
 			Assert.Equal(before, events);
 			ft.Close();
+			Assert.Equal(-1, ft.Send("more"));
 		}
 	}
 }
