@@ -53,7 +53,7 @@ namespace obmevia
 				car.SendSignal(signalvector.Substring(0,car.BOUNDARY_LENGTH));
 				if(cdr!=null)cdr.SendSignal(signalvector.Substring(car.BOUNDARY_LENGTH,cdr.BOUNDARY_LENGTH));
 			}
-			else if(cdr!=null)cdr.SendSignal(signalvector.Substring(cdr.BOUNDARY_LENGTH));
+			else if(cdr!=null)cdr.SendSignal(signalvector.Substring(0,cdr.BOUNDARY_LENGTH));
 		}
 	}
 }
