@@ -8,12 +8,9 @@ namespace com.lorrorel.dotnet.util.serial
     /// </summary>
     public class FTDI232 : Serial
     {
-        /// <summary>
-        /// The loops and table size use a literal 32 rather than this constant; keep them equal.
-        /// </summary>
         public const int FTDI_MAXDEVICES = 32;
 
-        private static readonly int[] FTHANDLE = new int[32];
+        private static readonly int[] FTHANDLE = new int[FTDI_MAXDEVICES];
 
         [System.Runtime.InteropServices.DllImport("FTD2XX.dll")]
         public static extern int FT_ListDevices(int[] i, int zero, int type);
@@ -57,7 +54,7 @@ namespace com.lorrorel.dotnet.util.serial
         {
             int i;
             int[] n;
-            for (i = 0; i < 32; i++)
+            for (i = 0; i < FTDI_MAXDEVICES; i++)
                 FTHANDLE[i] = (-1);
             // The driver writes the device count into the first element of the array.
             FT_ListDevices(n = new int[1], 0, int.MinValue);
