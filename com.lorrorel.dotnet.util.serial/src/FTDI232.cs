@@ -76,12 +76,11 @@ namespace com.lorrorel.dotnet.util.serial
                 // before reuse.
                 if (this.myHandle >= 0)
                     Close();
-                int result;
                 int[] n;
-                if ((result = FT_Open(H, n = new int[1])) == 0)
+                if (FT_Open(H, n = new int[1]) == 0)
                 {
                     FTHANDLE[H] = n[0];
-                    result = FT_SetBaudRate(FTHANDLE[H], baud);
+                    FT_SetBaudRate(FTHANDLE[H], baud);
                     this.myHandle = H;
                 }
                 else
@@ -108,9 +107,8 @@ namespace com.lorrorel.dotnet.util.serial
             if (this.myHandle >= 0)
             {
                 sbyte[] b;
-                int result;
-                if ((result = FT_GetLatencyTimer(FTHANDLE[this.myHandle],
-                    b = new sbyte[1])) == 0)
+                if (FT_GetLatencyTimer(FTHANDLE[this.myHandle],
+                    b = new sbyte[1]) == 0)
                     return b[0];
             }
             return (-1);
@@ -197,16 +195,16 @@ namespace com.lorrorel.dotnet.util.serial
                 int result;
                 sbyte[] b;
                 int[] n;
-                if ((result = FT_GetStatus(FTHANDLE[this.myHandle],
+                if (FT_GetStatus(FTHANDLE[this.myHandle],
                         n0 = new int[1],
                         n1 = new int[1],
-                        n2 = new int[1])) != 0)
+                        n2 = new int[1]) != 0)
                     throw new SerialException();
                 else if ((n0[0]) == 0)
                     return null;
-                else if ((result = FT_Read(FTHANDLE[this.myHandle],
+                else if (FT_Read(FTHANDLE[this.myHandle],
                     b = new sbyte[n0[0]], n0[0],
-                    n = new int[1])) != 0)
+                    n = new int[1]) != 0)
                     throw new SerialException();
                 else if ((result = n[0]) > 0)
                     return com.ms.vjsharp.lang.StringImpl.createString(b, 0, result);
@@ -223,9 +221,8 @@ namespace com.lorrorel.dotnet.util.serial
             if (this.myHandle >= 0)
             {
                 sbyte[] b;
-                int result;
-                if ((result = FT_GetBitMode(FTHANDLE[this.myHandle],
-                    b = new sbyte[1])) != 0)
+                if (FT_GetBitMode(FTHANDLE[this.myHandle],
+                    b = new sbyte[1]) != 0)
                     throw new SerialException();
                 return b[0];
             }
@@ -240,8 +237,7 @@ namespace com.lorrorel.dotnet.util.serial
         {
             if (this.myHandle >= 0)
             {
-                int result;
-                if ((result = FT_SetBitMode(FTHANDLE[this.myHandle], MASK, ENABLE)) != 0)
+                if (FT_SetBitMode(FTHANDLE[this.myHandle], MASK, ENABLE) != 0)
                     throw new SerialException();
                 return 0;
             }
