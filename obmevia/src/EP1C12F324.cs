@@ -55,8 +55,7 @@ namespace obmevia
 		public void SendSignal(string signalvector){
 			// Signals are dropped while no viewer is open.
 			if(vf==null)return;
-			SignalListener sl = vf;
-			sl.SendSignal(signalvector);
+			vf.SendSignal(signalvector);
 		}
 	}
 }

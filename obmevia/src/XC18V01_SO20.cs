@@ -77,7 +77,7 @@ namespace obmevia
 		/// Signals arriving while no window is open are dropped.
 		/// </summary>
 		public void SendSignal(string signalvector){
-			if(vf!=null)((SignalListener)vf).SendSignal(signalvector);
+			if(vf!=null)vf.SendSignal(signalvector);
 		}
 	}
 }

@@ -82,7 +82,7 @@ namespace obmevia
 		/// Without an open window the vector is discarded.
 		/// </summary>
 		public void SendSignal(string signalvector){
-			if(vf!=null)((SignalListener)vf).SendSignal(signalvector);
+			if(vf!=null)vf.SendSignal(signalvector);
 		}
 	}
 }

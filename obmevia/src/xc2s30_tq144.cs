@@ -81,7 +81,7 @@ namespace obmevia
 		/// Vectors sent while no window exists are ignored.
 		/// </summary>
 		public void SendSignal(string signalvector){
-			if(vf!=null)((SignalListener)vf).SendSignal(signalvector);
+			if(vf!=null)vf.SendSignal(signalvector);
 		}
 	}
 }

@@ -89,7 +89,7 @@ namespace obmevia
 		/// Dropped silently when no window is open.
 		/// </summary>
 		public void SendSignal(string signalvector){
-			if(vf!=null)((SignalListener)vf).SendSignal(signalvector);
+			if(vf!=null)vf.SendSignal(signalvector);
 		}
 	}
 }

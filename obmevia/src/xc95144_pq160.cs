@@ -87,7 +87,7 @@ namespace obmevia
 		/// Signals without an open window are discarded.
 		/// </summary>
 		public void SendSignal(string signalvector){
-			if(vf!=null)((SignalListener)vf).SendSignal(signalvector);
+			if(vf!=null)vf.SendSignal(signalvector);
 		}
 	}
 }
