@@ -27,7 +27,7 @@ namespace obmevia {
 			while ((s = sr.ReadLine()) != null) {
 				s = s.Trim();
 				// Keeps only lines mentioning both NET and chipname. The second field, with its
-				// first and last characters removed, becomes the pin.
+				// first and last characters removed, becomes the net name.
 				if (s.Length < 2 || s[0] == '#') continue;
 				int st = s.IndexOf("NET");
 				if (st < 0)
@@ -36,8 +36,8 @@ namespace obmevia {
 				if (cn < 0)
 					continue;
 				string[] ps = s.Split(" ".ToCharArray(), 20);
+				string netname;
 				string pno;
-				string bname;
 				for (int i = 2; i < ps.Length; i++) {
 					ps[i] = ps[i].Trim();
 					int col = ps[i].IndexOf(chipname + "-");
@@ -45,10 +45,10 @@ namespace obmevia {
 						col+=chipname.Length;
 						// Skips chipname and "-" to reach the pin name.
 						// Repeated names make Add throw, and readFile returns -1.
-						bname=ps[i].Substring(col+1);
-						pno = ps[1].Substring(1,ps[1].Length-2);
-						Console.WriteLine("pin[" + bname + "]=" + pno);
-						pinmap.Add(bname, pno);
+						pno=ps[i].Substring(col+1);
+						netname = ps[1].Substring(1,ps[1].Length-2);
+						Console.WriteLine("pin[" + pno + "]=" + netname);
+						pinmap.Add(pno, netname);
 					}
 				}
 			}

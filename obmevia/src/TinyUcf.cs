@@ -46,10 +46,10 @@ namespace obmevia {
 				// two leading characters and one trailing character, is the pin. A short line
 				// throws, and readFile returns -1.
 				if (ps[2] != "LOC") continue;
-				string pno = ps[1].Substring(1,ps[1].Length-2);
-				string bname=ps[4].TrimEnd(';');
-				bname=bname.Substring(2,bname.Length-3);
-				pinmap.Add(bname, pno);
+				string netname = ps[1].Substring(1,ps[1].Length-2);
+				string pno=ps[4].TrimEnd(';');
+				pno=pno.Substring(2,pno.Length-3);
+				pinmap.Add(pno, netname);
 			}
 		}
 
