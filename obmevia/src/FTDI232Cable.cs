@@ -57,7 +57,7 @@ namespace obmevia {
 					ft.Open(devno, BAUD);
 					ft.SetLatencyTimer(100);
 					// Mode 1 is bit-bang, and OUTMASK selects which pins are outputs.
-					ft.SetBitMode((sbyte)OUTMASK, (sbyte)1);
+					ft.SetBitMode(OUTMASK, 1);
 					ft.Send((sbyte)OUTBITS);
 					return 0;
 				}
@@ -71,7 +71,7 @@ namespace obmevia {
 		public void Close() {
 			if (ft != null) {
 				// Mode 0 takes the adapter out of bit-bang mode before the port is closed.
-				ft.SetBitMode((sbyte)OUTMASK, (sbyte)0);
+				ft.SetBitMode(OUTMASK, 0);
 				ft.Close();
 			}
 		}
